@@ -1,0 +1,4 @@
+# The stand-ins' settings and their start, shared by ./start and the test command.
+stubs_start() {
+  :
+}
