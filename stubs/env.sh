@@ -1,4 +1,13 @@
 # The stand-ins' settings and their start, shared by ./start and the test command.
+# stubs_start DIR starts each one in the background (their PIDs go to PIDS) with its files in DIR.
+STUBS=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)
+
+wait_port() {
+  for _ in $(seq 100); do (echo > /dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.2; done
+  echo "nothing listens on port $1" >&2; return 1
+}
+
 stubs_start() {
-  :
+  mono "$STUBS/SqlServer/bin/Debug/net48/SqlServerStub.exe" 1433 "$STUBS/../src/App_Data/mskfdb.sql" > "$1/sqlserver.log" 2>&1 & PIDS+=($!)
+  wait_port 1433
 }
