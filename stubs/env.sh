@@ -10,4 +10,9 @@ wait_port() {
 stubs_start() {
   mono "$STUBS/SqlServer/bin/Debug/net48/SqlServerStub.exe" 1433 "$STUBS/../src/App_Data/mskfdb.sql" > "$1/sqlserver.log" 2>&1 & PIDS+=($!)
   wait_port 1433
+  export SMS_GATEWAY_RECORD="$1/sms.txt"
+  : > "$SMS_GATEWAY_RECORD"
+  mono "$STUBS/SmsGateway/bin/Debug/net48/SmsGatewayStub.exe" 3128 "$SMS_GATEWAY_RECORD" > "$1/smsgateway.log" 2>&1 & PIDS+=($!)
+  export http_proxy=http://127.0.0.1:3128 no_proxy=127.0.0.1,localhost
+  wait_port 3128
 }
