@@ -63,6 +63,7 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.IncomingAPICalls.Attach(this);
             db.IncomingAPICalls.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
@@ -71,6 +72,7 @@ namespace CalbeTra
         public static void delete_BulkData(System.Collections.Generic.List<IncomingAPICall> objs)
         {
             EvbetraDataContext db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.IncomingAPICalls.AttachAll(objs);
             db.IncomingAPICalls.DeleteAllOnSubmit(objs);
             db.SubmitChanges();
         }

@@ -67,6 +67,7 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.LogMasters.Attach(this);
             db.LogMasters.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
@@ -77,6 +78,7 @@ namespace CalbeTra
         public static void delete_BulkData(List<LogMaster> objs)
         {
             EvbetraDataContext data = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            data.LogMasters.AttachAll(objs);
             data.LogMasters.DeleteAllOnSubmit(objs);
             data.SubmitChanges();
         }

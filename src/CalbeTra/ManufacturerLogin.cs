@@ -43,12 +43,14 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.ManufacturerLogins.Attach(this);
             db.ManufacturerLogins.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
         public static void delete_BulkData(List<ManufacturerLogin> objs)
         {
             EvbetraDataContext db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.ManufacturerLogins.AttachAll(objs);
             db.ManufacturerLogins.DeleteAllOnSubmit(objs);
             db.SubmitChanges();
         }

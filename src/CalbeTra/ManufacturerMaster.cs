@@ -70,6 +70,7 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.ManufacturerMasters.Attach(this);
             db.ManufacturerMasters.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
@@ -80,6 +81,7 @@ namespace CalbeTra
         public static void delete_BulkData(List<ManufacturerMaster> objs)
         {
             EvbetraDataContext data = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            data.ManufacturerMasters.AttachAll(objs);
             data.ManufacturerMasters.DeleteAllOnSubmit(objs);
             data.SubmitChanges();
         }

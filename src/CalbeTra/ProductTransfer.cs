@@ -44,12 +44,14 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.ProductTransfers.Attach(this);
             db.ProductTransfers.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
         public static void delete_BulkData(List<ProductTransfer> objs)
         {
             EvbetraDataContext db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.ProductTransfers.AttachAll(objs);
             db.ProductTransfers.DeleteAllOnSubmit(objs);
             db.SubmitChanges();
         }

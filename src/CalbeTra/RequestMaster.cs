@@ -65,6 +65,7 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.RequestMasters.Attach(this);
             db.RequestMasters.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
@@ -75,6 +76,7 @@ namespace CalbeTra
         public static void delete_BulkData(List<RequestMaster> objs)
         {
             EvbetraDataContext data = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            data.RequestMasters.AttachAll(objs);
             data.RequestMasters.DeleteAllOnSubmit(objs);
             data.SubmitChanges();
         }

@@ -65,6 +65,7 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.SMSTemplates.Attach(this);
             db.SMSTemplates.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
@@ -76,6 +77,7 @@ namespace CalbeTra
         public static void delete_BulkData(List<SMSTemplate> objs)
         {
             EvbetraDataContext data = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            data.SMSTemplates.AttachAll(objs);
             data.SMSTemplates.DeleteAllOnSubmit(objs);
             data.SubmitChanges();
         }

@@ -61,12 +61,14 @@ namespace CalbeTra
         public void delete_Data()
         {
             db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.SerialMasters.Attach(this);
             db.SerialMasters.DeleteOnSubmit(this);
             db.SubmitChanges();
         }
         public static void delete_BulkData(List<SerialMaster> objs)
         {
             EvbetraDataContext db = new EvbetraDataContext(SystemDetails.GetConnectionString);
+            db.SerialMasters.AttachAll(objs);
             db.SerialMasters.DeleteAllOnSubmit(objs);
             db.SubmitChanges();
         }
