@@ -8,6 +8,12 @@ wait_port() {
 }
 
 stubs_start() {
+  # ODBC: the default-data-source library in place of libodbc.so.2, and the DEFAULT data source.
+  mkdir -p "$STUBS/odbc/bin"
+  [ "$STUBS/odbc/bin/libdefaultdsn.so" -nt "$STUBS/odbc/defaultdsn.c" ] ||
+    gcc -shared -fPIC -o "$STUBS/odbc/bin/libdefaultdsn.so" "$STUBS/odbc/defaultdsn.c" -Wl,--no-as-needed -lodbc -lodbcinst -ldl
+  sed "s|</configuration>|<dllmap dll=\"libodbc.so.2\" target=\"$STUBS/odbc/bin/libdefaultdsn.so\"/></configuration>|" /etc/mono/config > "$1/mono.config"
+  export MONO_CONFIG="$1/mono.config" ODBCINI="$STUBS/odbc/odbc.ini"
   mono "$STUBS/SqlServer/bin/Debug/net48/SqlServerStub.exe" 1433 "$STUBS/../src/App_Data/mskfdb.sql" > "$1/sqlserver.log" 2>&1 & PIDS+=($!)
   wait_port 1433
   export SMS_GATEWAY_RECORD="$1/sms.txt"

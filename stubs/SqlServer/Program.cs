@@ -82,7 +82,10 @@ namespace SqlServerStub
                         Send(stream, output.ToArray(), packetSize);
                     }
                 }
-                catch (IOException) { }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine(ex);
+                }
             }
         }
 
@@ -258,7 +261,7 @@ namespace SqlServerStub
                 case 12: sql = Prepared[Convert.ToInt32(values[0])]; first = 1; break;
             }
             var parameters = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            for (int i = first; i < values.Count; i++) parameters[names[i]] = values[i];
+            for (int i = first; i < values.Count; i++) parameters[names[i] != "" ? names[i] : "@P" + (i - first + 1)] = values[i];
             bool ok = procedure == 11 || sql == null || Run(w.BaseStream, sql, parameters, true);
             w.Write((byte)0x79);
             w.Write(ok ? 0 : 1);
@@ -315,6 +318,16 @@ namespace SqlServerStub
                     decimal value = 0;
                     for (int i = digits.Length - 1; i >= 0; i--) value = value * 256 + digits[i];
                     return (double)((positive ? value : -value) / (decimal)Math.Pow(10, scale));
+                }
+                case 0x63: case 0x23: case 0x22:
+                {
+                    r.ReadInt32();
+                    if (type != 0x22) r.ReadBytes(5);
+                    int length = r.ReadInt32();
+                    if (length == -1) return null;
+                    byte[] data = r.ReadBytes(length);
+                    if (type == 0x22) return data;
+                    return type == 0x63 ? Encoding.Unicode.GetString(data) : Encoding.GetEncoding(28591).GetString(data);
                 }
                 case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD:
                 {
