@@ -103,6 +103,22 @@ public class SystemDetails
 
     public static void PrintAsPdf(string FileName, string Content)
     {
+        HttpContext.Current.Response.ClearContent();
+        HttpContext.Current.Response.Buffer = true;
+        HttpContext.Current.Response.AddHeader("content-disposition",
+            string.Format("attachment; filename={0}", FileName + ".pdf"));
+        HttpContext.Current.Response.ContentType = "application/pdf";
+
+        using (MemoryStream pdf = new MemoryStream())
+        {
+            iTextSharp.text.Document document = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 25, 25, 25, 25);
+            iTextSharp.text.pdf.PdfWriter.GetInstance(document, pdf);
+            document.Open();
+            new iTextSharp.text.html.simpleparser.HtmlWorker(document).Parse(new StringReader(Content));
+            document.Close();
+            HttpContext.Current.Response.BinaryWrite(pdf.ToArray());
+        }
+        HttpContext.Current.Response.End();
     }
 
     public static string MakeValidFileName(string name)

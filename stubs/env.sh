@@ -22,3 +22,30 @@ stubs_start() {
   export http_proxy=http://127.0.0.1:3128 no_proxy=127.0.0.1,localhost
   wait_port 3128
 }
+
+# app_start DIR: the ASP.NET application in src/ under mono-fastcgi-server4 behind nginx on
+# 127.0.0.1:8080, as it is deployed.
+app_start() {
+  cat > "$1/nginx.conf" <<CONF
+daemon off;
+pid $1/nginx.pid;
+error_log $1/nginx-error.log;
+events {}
+http {
+  access_log off;
+  client_body_temp_path $1; fastcgi_temp_path $1; proxy_temp_path $1; uwsgi_temp_path $1; scgi_temp_path $1;
+  server {
+    listen 127.0.0.1:8080;
+    root $(dirname "$STUBS")/src;
+    location / {
+      fastcgi_pass 127.0.0.1:9000;
+      include /etc/nginx/fastcgi.conf;
+      fastcgi_param PATH_INFO "";
+    }
+  }
+}
+CONF
+  fastcgi-mono-server4 /applications=/:"$(dirname "$STUBS")/src" /socket=tcp:127.0.0.1:9000 > "$1/fastcgi.log" 2>&1 & PIDS+=($!)
+  nginx -c "$1/nginx.conf" & PIDS+=($!)
+  wait_port 8080
+}

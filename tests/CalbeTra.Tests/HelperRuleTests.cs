@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Web;
+using Xunit;
+
+namespace CalbeTra.Tests
+{
+    // The rules that the page helpers rest on.
+    public class HelperRuleTests
+    {
+        static void SignedInAs(string userType)
+        {
+            var request = new HttpRequest("", "http://localhost/Example.aspx", "");
+            if (userType != null) request.Cookies.Add(new HttpCookie("pls_type", clsCrypto.Encrypt(userType)));
+            HttpContext.Current = new HttpContext(request, new HttpResponse(new StringWriter()));
+        }
+
+        [Theory]
+        [InlineData("Operation", "OperationMaster.master", "index-Operation.aspx")]
+        [InlineData("FINANCE", "FinanceMaster.master", "index-Finance.aspx")]
+        [InlineData("warehouse", "WarehouseMaster.master", "index-Warehouse.aspx")]
+        [InlineData("Administrator", "TestMaster.master", "index.aspx")]
+        [InlineData("Guest", "", "index.aspx")]
+        [InlineData(null, "", "index.aspx")]
+        public void UserTypeSelectsMasterAndIndexPage(string userType, string master, string index)
+        {
+            SignedInAs(userType);
+            Assert.Equal(master, AppDetails.getMasterPage());
+            Assert.Equal(index, AppDetails.getIndexPage());
+        }
+
+        [Fact]
+        public void DatesFollowTheirTimeZones()
+        {
+            DateTime india = DateTime.UtcNow.AddMinutes(330).Date;
+            Assert.Equal(india, SystemDetails.IndiaNow);
+            Assert.Equal(india.ToString("dd-MMM-yyyy"), SystemDetails.CurrentDate);
+            Assert.InRange(SystemDetails.SANow - DateTime.UtcNow, TimeSpan.FromMinutes(119), TimeSpan.FromMinutes(121));
+            Assert.InRange(SystemDetails.GetCurrentDate - DateTime.UtcNow, TimeSpan.FromMinutes(119), TimeSpan.FromMinutes(121));
+            SignedInAs(null);
+            Assert.Equal(new DateTime(SystemDetails.GetCurrentDate.Year, 3, 31), AppDetails.GetSessionStartDate());
+        }
+
+        [Fact]
+        public void MakeValidFileNameReplacesInvalidCharacters()
+        {
+            Assert.Equal("a_b_c,d;e".Replace(",", "").Replace(";", ""), SystemDetails.MakeValidFileName("a/b\0c,d;e"));
+        }
+    }
+}
