@@ -21,6 +21,12 @@ stubs_start() {
   mono "$STUBS/SmsGateway/bin/Debug/net48/SmsGatewayStub.exe" 3128 "$SMS_GATEWAY_RECORD" > "$1/smsgateway.log" 2>&1 & PIDS+=($!)
   export http_proxy=http://127.0.0.1:3128 no_proxy=127.0.0.1,localhost
   wait_port 3128
+  # Mail: clsMail's SMTP host points at this machine; Debian's aiosmtpd keeps each mail in a Maildir.
+  grep -q "smtp.mailhost.example" /etc/hosts || echo "127.0.0.1 smtp.mailhost.example" >> /etc/hosts
+  export MAILBOX="$1/mail"
+  mkdir -p "$MAILBOX"/{tmp,new,cur}
+  /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:587 -c aiosmtpd.handlers.Mailbox "$MAILBOX" > "$1/smtp.log" 2>&1 & PIDS+=($!)
+  wait_port 587
 }
 
 # app_start DIR: the ASP.NET application in src/ under mono-fastcgi-server4 behind nginx on
