@@ -2,28 +2,17 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.ServiceModel.Web;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace CalbeTra.Tests
 {
-    public class VerifyWithSmsTests : IDisposable
+    // VerifyWithSMS as it is deployed: Service1.svc in the application that ./test starts.
+    public class VerifyWithSmsTests
     {
-        const string Url = "http://127.0.0.1:18082/Service1.svc/";
+        const string Url = "http://127.0.0.1:8080/Service1.svc/";
         static long next = DateTime.UtcNow.Ticks % 100000000000L;
-        readonly WebServiceHost host = new WebServiceHost(typeof(Service1), new Uri(Url));
-
-        public VerifyWithSmsTests()
-        {
-            host.Open();
-        }
-
-        public void Dispose()
-        {
-            host.Close();
-        }
 
         static long Template(string result)
         {
