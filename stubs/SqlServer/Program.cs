@@ -1,8 +1,8 @@
 // A small working stand-in for the SQL Server that the service's connection settings name.
 // It listens on 127.0.0.1 (port 1433 unless the first argument says otherwise), creates a fresh
 // database from the schema script (the second argument) and serves the TDS that Mono's SqlClient
-// and FreeTDS send: PRELOGIN, LOGIN7, SQL batches, RPC calls of sp_executesql (and FreeTDS's
-// sp_prepexec, sp_prepare, sp_execute) and transaction requests. The SQL itself runs in SQLite
+// and FreeTDS send: PRELOGIN, LOGIN7, SQL batches, RPC calls of sp_executesql and transaction
+// requests. The SQL itself runs in SQLite
 // through Mono.Data.Sqlite; only what SQLite lacks of this project's T-SQL is rewritten.
 using System;
 using System.Collections.Generic;
@@ -19,14 +19,13 @@ using Mono.Data.Sqlite;
 
 namespace SqlServerStub
 {
-    enum SqlType { BigInt, Int, Bit, DateTime, Float, NVarChar, VarBinary }
+    enum SqlType { BigInt, Int, Bit, DateTime, NVarChar }
 
     class Program
     {
         static readonly object Gate = new object();
         static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
         static readonly DateTime Epoch = new DateTime(1900, 1, 1);
-        static readonly Dictionary<int, string> Prepared = new Dictionary<int, string>();
         static SqliteConnection db;
         static int transactionDepth;
         static long transactionId;
@@ -228,14 +227,14 @@ namespace SqlServerStub
             using (var command = new SqliteCommand(sql, db)) command.ExecuteNonQuery();
         }
 
-        // One RPC request: sp_executesql and FreeTDS's prepared-statement calls.
+        // One RPC request: sp_executesql, with its statement, its declarations and its parameters.
         static void Rpc(BinaryWriter w, byte[] message)
         {
             var r = new BinaryReader(new MemoryStream(message));
             r.BaseStream.Position = SkipHeaders(message);
-            int nameLength = r.ReadUInt16(), procedure = 0;
-            if (nameLength == 0xFFFF) procedure = r.ReadUInt16();
-            else procedure = ProcedureId(Encoding.Unicode.GetString(r.ReadBytes(nameLength * 2)));
+            int nameLength = r.ReadUInt16();
+            bool executeSql = nameLength == 0xFFFF ? r.ReadUInt16() == 10
+                : Encoding.Unicode.GetString(r.ReadBytes(nameLength * 2)).ToLowerInvariant() == "sp_executesql";
             r.ReadUInt16();
             var names = new List<string>();
             var values = new List<object>();
@@ -247,96 +246,44 @@ namespace SqlServerStub
                 r.ReadByte();
                 values.Add(ReadValue(r));
             }
-            string sql = null;
-            int first = 0, handle = 0;
-            switch (procedure)
-            {
-                case 10: sql = (string)values[0]; first = 2; break;
-                case 11: case 13:
-                    handle = Prepared.Count + 1;
-                    sql = (string)values[2];
-                    Prepared[handle] = sql;
-                    first = 3;
-                    break;
-                case 12: sql = Prepared[Convert.ToInt32(values[0])]; first = 1; break;
-            }
             var parameters = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            for (int i = first; i < values.Count; i++) parameters[names[i] != "" ? names[i] : "@P" + (i - first + 1)] = values[i];
-            bool ok = procedure == 11 || sql == null || Run(w.BaseStream, sql, parameters, true);
+            for (int i = 2; i < values.Count; i++) parameters[names[i] != "" ? names[i] : "@P" + (i - 1)] = values[i];
+            bool ok = !executeSql || Run(w.BaseStream, (string)values[0], parameters, true);
             w.Write((byte)0x79);
             w.Write(ok ? 0 : 1);
-            if (procedure == 11 || procedure == 13)
-            {
-                w.Write((byte)0xAC);
-                w.Write((ushort)0);
-                w.Write(Unicode(names[0]));
-                w.Write((byte)1);
-                w.Write(0);
-                w.Write((ushort)0);
-                w.Write(new byte[] { 0x26, 4, 4 });
-                w.Write(handle);
-            }
             Done(w, 0xFE, (ushort)(ok ? 0 : 2), 0xE0, 0);
         }
 
-        static int ProcedureId(string name)
-        {
-            string[] known = { "sp_executesql", "sp_prepare", "sp_execute", "sp_prepexec" };
-            int i = Array.IndexOf(known, name.ToLowerInvariant());
-            return i < 0 ? 0 : 10 + i;
-        }
-
+        // The parameter types that LINQ to SQL and FreeTDS send: bigint and int, bit, datetime,
+        // varchar and nvarchar ((MAX) ones as PLP) and FreeTDS's ntext.
         static object ReadValue(BinaryReader r)
         {
             byte type = r.ReadByte();
             switch (type)
             {
-                case 0x30: return (long)r.ReadByte();
-                case 0x32: return r.ReadByte() != 0;
-                case 0x34: return (long)r.ReadInt16();
-                case 0x38: return (long)r.ReadInt32();
-                case 0x7F: return r.ReadInt64();
-                case 0x3E: return r.ReadDouble();
-                case 0x3D: return ToDateTime(r.ReadInt32(), r.ReadUInt32());
-                case 0x26: case 0x68: case 0x6F: case 0x6D:
+                case 0x26: case 0x68: case 0x6F:
                 {
                     r.ReadByte();
                     int length = r.ReadByte();
                     if (length == 0) return null;
                     if (type == 0x68) return r.ReadByte() != 0;
-                    if (type == 0x6F) return length == 8 ? ToDateTime(r.ReadInt32(), r.ReadUInt32()) : Epoch.AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16());
-                    if (type == 0x6D) return length == 8 ? r.ReadDouble() : r.ReadSingle();
+                    if (type == 0x6F) return ToDateTime(r.ReadInt32(), r.ReadUInt32());
                     return length == 1 ? r.ReadByte() : length == 2 ? r.ReadInt16() : length == 4 ? r.ReadInt32() : r.ReadInt64();
                 }
-                case 0x6A: case 0x6C:
-                {
-                    r.ReadByte(); r.ReadByte();
-                    int scale = r.ReadByte(), length = r.ReadByte();
-                    if (length == 0) return null;
-                    bool positive = r.ReadByte() == 1;
-                    byte[] digits = r.ReadBytes(length - 1);
-                    decimal value = 0;
-                    for (int i = digits.Length - 1; i >= 0; i--) value = value * 256 + digits[i];
-                    return (double)((positive ? value : -value) / (decimal)Math.Pow(10, scale));
-                }
-                case 0x63: case 0x23: case 0x22:
+                case 0x63:
                 {
                     r.ReadInt32();
-                    if (type != 0x22) r.ReadBytes(5);
+                    r.ReadBytes(5);
                     int length = r.ReadInt32();
-                    if (length == -1) return null;
-                    byte[] data = r.ReadBytes(length);
-                    if (type == 0x22) return data;
-                    return type == 0x63 ? Encoding.Unicode.GetString(data) : Encoding.GetEncoding(28591).GetString(data);
+                    return length == -1 ? null : Encoding.Unicode.GetString(r.ReadBytes(length));
                 }
-                case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD:
+                case 0xE7: case 0xA7:
                 {
                     int max = r.ReadUInt16();
-                    bool text = type != 0xA5 && type != 0xAD;
-                    if (text) r.ReadBytes(5);
+                    r.ReadBytes(5);
                     byte[] data = max == 0xFFFF ? ReadPlp(r) : ReadShortData(r);
-                    if (data == null || !text) return data;
-                    return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(data) : Encoding.GetEncoding(28591).GetString(data);
+                    if (data == null) return null;
+                    return type == 0xE7 ? Encoding.Unicode.GetString(data) : Encoding.GetEncoding(28591).GetString(data);
                 }
             }
             throw new NotSupportedException("TDS parameter type 0x" + type.ToString("X2"));
@@ -458,8 +405,6 @@ namespace SqlServerStub
                     case SqlType.Int: w.Write(new byte[] { 0x26, 4 }); break;
                     case SqlType.Bit: w.Write(new byte[] { 0x68, 1 }); break;
                     case SqlType.DateTime: w.Write(new byte[] { 0x6F, 8 }); break;
-                    case SqlType.Float: w.Write(new byte[] { 0x6D, 8 }); break;
-                    case SqlType.VarBinary: w.Write((byte)0xA5); w.Write((ushort)0xFFFF); break;
                     default: w.Write((byte)0xE7); w.Write((ushort)0xFFFF); w.Write(Collation); break;
                 }
                 w.Write(Unicode(reader.GetName(i)));
@@ -479,26 +424,22 @@ namespace SqlServerStub
             if (d == "" && Regex.IsMatch(expression, @"\bAS\s+N?VARCHAR", RegexOptions.IgnoreCase)) d = "TEXT";
             if (d == "")
             {
-                if (sample is long || sample is int) d = "INT";
-                else if (sample is double || sample is decimal) d = "FLOAT";
-                else if (sample is byte[]) d = "BLOB";
-                else d = "TEXT";
+                d = sample is long || sample is int ? "INT" : "TEXT";
             }
             if (d.Contains("CHAR") || d.Contains("TEXT")) return SqlType.NVarChar;
             if (d.Contains("BIGINT") || d == "INTEGER") return SqlType.BigInt;
             if (d.Contains("INT")) return SqlType.Int;
             if (d.Contains("BIT") || d.Contains("BOOL")) return SqlType.Bit;
             if (d.Contains("DATE")) return SqlType.DateTime;
-            if (d.Contains("BLOB") || d.Contains("BINARY")) return SqlType.VarBinary;
-            return SqlType.Float;
+            return SqlType.NVarChar;
         }
 
         static void WriteValue(BinaryWriter w, SqlType type, object value)
         {
-            if (type == SqlType.NVarChar || type == SqlType.VarBinary)
+            if (type == SqlType.NVarChar)
             {
                 if (value == null) { w.Write(ulong.MaxValue); return; }
-                byte[] data = value as byte[] ?? Encoding.Unicode.GetBytes(value is DateTime
+                byte[] data = Encoding.Unicode.GetBytes(value is DateTime
                     ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture)
                     : Convert.ToString(value, CultureInfo.InvariantCulture));
                 w.Write((ulong)data.Length);
@@ -512,7 +453,6 @@ namespace SqlServerStub
                 case SqlType.BigInt: w.Write((byte)8); w.Write(Convert.ToInt64(value)); break;
                 case SqlType.Int: w.Write((byte)4); w.Write(Convert.ToInt32(value)); break;
                 case SqlType.Bit: w.Write((byte)1); w.Write((byte)(Convert.ToInt64(value) != 0 ? 1 : 0)); break;
-                case SqlType.Float: w.Write((byte)8); w.Write(Convert.ToDouble(value, CultureInfo.InvariantCulture)); break;
                 case SqlType.DateTime:
                 {
                     DateTime t = value is DateTime ? (DateTime)value : DateTime.Parse(Convert.ToString(value), CultureInfo.InvariantCulture);

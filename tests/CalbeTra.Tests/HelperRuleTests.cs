@@ -44,7 +44,7 @@ namespace CalbeTra.Tests
         [Fact]
         public void MakeValidFileNameReplacesInvalidCharacters()
         {
-            Assert.Equal("a_b_c,d;e".Replace(",", "").Replace(";", ""), SystemDetails.MakeValidFileName("a/b\0c,d;e"));
+            Assert.Equal("a_b_cde", SystemDetails.MakeValidFileName("a/b\0c,d;e"));
         }
     }
 }
