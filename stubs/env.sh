@@ -53,5 +53,6 @@ http {
 CONF
   fastcgi-mono-server4 /applications=/:"$(dirname "$STUBS")/src" /socket=tcp:127.0.0.1:9000 > "$1/fastcgi.log" 2>&1 & PIDS+=($!)
   nginx -c "$1/nginx.conf" & PIDS+=($!)
+  wait_port 9000
   wait_port 8080
 }

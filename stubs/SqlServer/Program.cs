@@ -26,6 +26,7 @@ namespace SqlServerStub
         static readonly object Gate = new object();
         static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
         static readonly DateTime Epoch = new DateTime(1900, 1, 1);
+        const long TicksPerDay = 300L * 86400;
         static SqliteConnection db;
         static int transactionDepth;
         static long transactionId;
@@ -33,6 +34,7 @@ namespace SqlServerStub
         static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 1433;
+            SqliteFunction.RegisterFunction(typeof(DateTimeCollation));
             db = new SqliteConnection("Data Source=:memory:");
             db.Open();
             Run(new MemoryStream(), "ATTACH DATABASE ':memory:' AS dbo", new Dictionary<string, object>(), false);
@@ -228,13 +230,19 @@ namespace SqlServerStub
         }
 
         // One RPC request: sp_executesql, with its statement, its declarations and its parameters.
+        // Any other procedure is answered with an error.
         static void Rpc(BinaryWriter w, byte[] message)
         {
             var r = new BinaryReader(new MemoryStream(message));
             r.BaseStream.Position = SkipHeaders(message);
             int nameLength = r.ReadUInt16();
-            bool executeSql = nameLength == 0xFFFF ? r.ReadUInt16() == 10
-                : Encoding.Unicode.GetString(r.ReadBytes(nameLength * 2)).ToLowerInvariant() == "sp_executesql";
+            string name = nameLength == 0xFFFF ? "procedure id " + r.ReadUInt16() : Encoding.Unicode.GetString(r.ReadBytes(nameLength * 2));
+            if (name != "procedure id 10" && name.ToLowerInvariant() != "sp_executesql")
+            {
+                Error(w, "The stand-in runs no procedure but sp_executesql: " + name);
+                Done(w, 0xFE, 2, 0xE0, 0);
+                return;
+            }
             r.ReadUInt16();
             var names = new List<string>();
             var values = new List<object>();
@@ -248,7 +256,7 @@ namespace SqlServerStub
             }
             var parameters = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             for (int i = 2; i < values.Count; i++) parameters[names[i] != "" ? names[i] : "@P" + (i - 1)] = values[i];
-            bool ok = !executeSql || Run(w.BaseStream, (string)values[0], parameters, true);
+            bool ok = Run(w.BaseStream, (string)values[0], parameters, true);
             w.Write((byte)0x79);
             w.Write(ok ? 0 : 1);
             Done(w, 0xFE, (ushort)(ok ? 0 : 2), 0xE0, 0);
@@ -455,14 +463,17 @@ namespace SqlServerStub
                 case SqlType.Bit: w.Write((byte)1); w.Write((byte)(Convert.ToInt64(value) != 0 ? 1 : 0)); break;
                 case SqlType.DateTime:
                 {
-                    DateTime t = value is DateTime ? (DateTime)value : DateTime.Parse(Convert.ToString(value), CultureInfo.InvariantCulture);
-                    int days = (t.Date - Epoch).Days;
-                    uint ticks300 = (uint)Math.Round(t.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond);
-                    if (ticks300 >= 300u * 86400) { days++; ticks300 = 0; }
-                    w.Write((byte)8); w.Write(days); w.Write(ticks300);
+                    long t = SqlDateTime(value is DateTime ? (DateTime)value : DateTime.Parse(Convert.ToString(value), CultureInfo.InvariantCulture));
+                    w.Write((byte)8); w.Write((int)(t / TicksPerDay)); w.Write((uint)(t % TicksPerDay));
                     break;
                 }
             }
+        }
+
+        // A DATETIME as SQL Server keeps it: three-hundredths of a second since 1900-01-01.
+        internal static long SqlDateTime(DateTime t)
+        {
+            return (t.Date - Epoch).Days * TicksPerDay + (long)Math.Round(t.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond);
         }
 
         // Splits SQL text into statements at semicolons and at blank lines outside quotes.
@@ -489,9 +500,11 @@ namespace SqlServerStub
         }
 
         // What SQLite lacks of this project's T-SQL: TOP (n), CONVERT(type, x), SCOPE_IDENTITY(),
-        // (MAX) lengths and IDENTITY keys.
+        // (MAX) lengths, IDENTITY keys and DATETIME comparisons (a collation on each DATETIME column).
         static string Rewrite(string sql)
         {
+            if (Regex.IsMatch(sql, @"^\s*CREATE\s+TABLE\b", RegexOptions.IgnoreCase))
+                sql = Regex.Replace(sql, @"\bDATETIME\b", "DATETIME COLLATE SQLDATETIME", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\(\s*MAX\s*\)", "", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\b\w+\s+IDENTITY\s*(\(\s*\d+\s*,\s*\d+\s*\))?(\s+NOT\s+NULL)?\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", RegexOptions.IgnoreCase);
@@ -584,6 +597,19 @@ namespace SqlServerStub
                 }
             }
             return TopLevel(rest, ',');
+        }
+    }
+
+    // Compares the DATETIME texts of a column and a value (a literal such as '2026-12-01', or a
+    // parameter's) as the instants SQL Server would keep; other text compares as it is.
+    [SqliteFunction(Name = "SQLDATETIME", FuncType = FunctionType.Collation)]
+    class DateTimeCollation : SqliteFunction
+    {
+        public override int Compare(string x, string y)
+        {
+            DateTime a, b;
+            return DateTime.TryParse(x, CultureInfo.InvariantCulture, DateTimeStyles.None, out a) && DateTime.TryParse(y, CultureInfo.InvariantCulture, DateTimeStyles.None, out b)
+                ? Program.SqlDateTime(a).CompareTo(Program.SqlDateTime(b)) : string.CompareOrdinal(x, y);
         }
     }
 }
