@@ -39,13 +39,13 @@ public class AppDetails
                 result.Append(" ");
                 continue;
             }
-            else if (c.Trim() == "&amp")
+            else if (c == "&amp")
             {
                 result.Append("&");
                 continue;
             }
             else if (c.Substring(0, 1) == "&")
-                value = Convert.ToInt32(c.Replace('&', ' ').Replace('#', ' ').Trim());
+                value = c.Contains("#") ? Convert.ToInt32(c.Replace('&', ' ').Replace('#', ' ').Trim()) : HttpUtility.HtmlDecode(c + ";")[0];
             else
             {
                 int s;
@@ -58,7 +58,10 @@ public class AppDetails
                 string strVal = c.Substring(s, c.Length - s);
                 if (strVal == "?")
                     continue;
-                value = Convert.ToInt32(strVal.Replace('&', ' ').Replace('#', ' ').Trim());
+                if (strVal.Substring(0, 1) != "&")
+                    value = strVal[0];
+                else
+                    value = strVal.Contains("#") ? Convert.ToInt32(strVal.Replace('&', ' ').Replace('#', ' ').Trim()) : HttpUtility.HtmlDecode(strVal + ";")[0];
             }
 
             char rc = Convert.ToChar(value);
@@ -69,8 +72,10 @@ public class AppDetails
 
     public static DateTime GetSessionStartDate()
     {
-        GeneralFunction.readCookie("PLS_Session");
-        return new DateTime(SystemDetails.GetCurrentDate.Year, 03, 31);
+        string session = GeneralFunction.readCookie("PLS_Session");
+        DateTime vCurrDate = SystemDetails.GetCurrentDate;
+        int year = session != "" ? Convert.ToInt32(session) : (vCurrDate.Month > 3 ? vCurrDate.Year : vCurrDate.Year - 1);
+        return new DateTime(year, 03, 31);
     }
 
     public static string GetUserType()
@@ -217,7 +222,7 @@ public class AppDetails
     {
         try
         {
-            Webservice.GetResponse("http://sms-gateway.example/sms-panel/api/http/index.php?username=SMS_USERNAME&apikey=SMS_API_KEY&apirequest=Text&sender=SENDERID&mobile=" + MobileNo + "&message=" + Message + "&route=TRANS&format=JSON");
+            Webservice.GetResponse("http://sms-gateway.example/sms-panel/api/http/index.php?username=SMS_USERNAME&apikey=SMS_API_KEY&apirequest=Text&sender=SENDERID&mobile=" + Uri.EscapeDataString(MobileNo) + "&message=" + Uri.EscapeDataString(Message) + "&route=TRANS&format=JSON");
             return true;
         }
         catch (Exception ex)

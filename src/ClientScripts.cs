@@ -16,7 +16,7 @@ public class ClientScripts
         string script = "alert('" + HttpUtility.JavaScriptStringEncode(message) + "');";
         ScriptManager.RegisterStartupScript(page,
                                             page.GetType(),
-                                            "MyScript",
+                                            script,
                                             script,
                                             true);
     }
@@ -26,7 +26,7 @@ public class ClientScripts
         Page page = HttpContext.Current.CurrentHandler as Page;
         ScriptManager.RegisterStartupScript(page,
                      page.GetType(),
-                     "MyScript",
+                     func_name,
                      func_name,
                      true);
     }

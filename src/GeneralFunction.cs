@@ -28,7 +28,7 @@ public class GeneralFunction
 
     public static string NumToWords(double inputNumber)
     {
-        string inVal = inputNumber.ToString("f2");
+        string inVal = inputNumber.ToString("f2", System.Globalization.CultureInfo.InvariantCulture);
         int RupiahVal = int.Parse(inVal.Split('.')[0]);
         int PaiseVal = int.Parse(inVal.Split('.')[1]);
         string outPutVal = "";
@@ -37,7 +37,7 @@ public class GeneralFunction
         if (PaiseVal != 0)
         {
             outPutVal = outPutVal.Replace(" and", "");
-            outPutVal = outPutVal + " " + NumbersToWords(PaiseVal) + " Paise";
+            outPutVal = outPutVal + " and " + NumbersToWords(PaiseVal) + " Paise";
         }
 
         return outPutVal + " Only";
@@ -94,7 +94,7 @@ public class GeneralFunction
             if (h > 0) sb.Append(words0[h] + "Hundred ");
             if (u > 0 || t > 0)
             {
-                if (h > 0 || i == 0) sb.Append("and ");
+                if (h > 0 || (i == 0 && first > 0)) sb.Append("and ");
                 if (t == 0)
                     sb.Append(words0[u]);
                 else if (t == 1)

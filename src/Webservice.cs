@@ -23,7 +23,7 @@ public class Webservice
         catch (Exception ex)
         {
             Console.WriteLine(ex.Message);
-            return apiurl;
+            throw;
         }
 
     }

@@ -1,6 +1,7 @@
 using System.Web;
 using TechUtilities;
 using System.Net.Mail;
+using System.Configuration;
 
 /// <summary>
 /// Summary description for clsMail
@@ -11,7 +12,7 @@ public class clsMail
     {
         string cc = "";
         cc = "";
-        Mails mail = new Mails(Body, Subject, To, cc, "", sender, "SMTP_PASSWORD", sender, 587, "smtp.mailhost.example", false);
+        Mails mail = new Mails(Body, Subject, To, cc, "", sender, ConfigurationManager.AppSettings["SmtpPassword"], sender, 587, "smtp.mailhost.example", true);
         mail.Send();
     }
 
@@ -20,7 +21,7 @@ public class clsMail
         string CCAddress = "";
         CCAddress = cc;
 
-        Mails mail = new Mails(Body, Subject, To, CCAddress, attachment, sender, "SMTP_PASSWORD", sender, 587, "smtp.mailhost.example", false);
+        Mails mail = new Mails(Body, Subject, To, CCAddress, attachment, sender, ConfigurationManager.AppSettings["SmtpPassword"], sender, 587, "smtp.mailhost.example", true);
         mail.Send();
     }
 
@@ -34,7 +35,7 @@ public class clsMail
         CCAddress += cc;
 
 
-        Mails mail = new Mails(Body, Subject, To, CCAddress, "", sender, "SMTP_PASSWORD", sender, 587, "smtp.mailhost.example", false);
+        Mails mail = new Mails(Body, Subject, To, CCAddress, "", sender, ConfigurationManager.AppSettings["SmtpPassword"], sender, 587, "smtp.mailhost.example", true);
         mail.Send();
     }
 }

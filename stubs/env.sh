@@ -21,11 +21,18 @@ stubs_start() {
   mono "$STUBS/SmsGateway/bin/Debug/net48/SmsGatewayStub.exe" 3128 "$SMS_GATEWAY_RECORD" > "$1/smsgateway.log" 2>&1 & PIDS+=($!)
   export http_proxy=http://127.0.0.1:3128 no_proxy=127.0.0.1,localhost
   wait_port 3128
-  # Mail: clsMail's SMTP host points at this machine; Debian's aiosmtpd keeps each mail in a Maildir.
+  # Mail: clsMail's SMTP host points at this machine, with a certificate for it that Mono trusts
+  # (a new subject each time one is made, so that cert-sync takes it in place of the last).
   grep -q "smtp.mailhost.example" /etc/hosts || echo "127.0.0.1 smtp.mailhost.example" >> /etc/hosts
+  mkdir -p "$STUBS/mail/bin"
+  [ -f "$STUBS/mail/bin/cert.pem" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -keyout "$STUBS/mail/bin/key.pem" \
+    -out "$STUBS/mail/bin/cert.pem" -subj "/O=Mail stand-in $(date +%s)/CN=smtp.mailhost.example" \
+    -addext subjectAltName=DNS:smtp.mailhost.example 2> /dev/null
+  cert-sync --user "$STUBS/mail/bin/cert.pem" > /dev/null
   export MAILBOX="$1/mail"
   mkdir -p "$MAILBOX"/{tmp,new,cur}
-  /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:587 -c aiosmtpd.handlers.Mailbox "$MAILBOX" > "$1/smtp.log" 2>&1 & PIDS+=($!)
+  /usr/bin/python3 "$STUBS/mail/smtp.py" 587 "$MAILBOX" "$STUBS/mail/bin" \
+    "$(sed -n 's/.*key="SmtpPassword" value="\([^"]*\)".*/\1/p' "$STUBS/../src/Web.config")" > "$1/smtp.log" 2>&1 & PIDS+=($!)
   wait_port 587
 }
 

@@ -17,7 +17,7 @@ namespace CalbeTra
 
         [OperationContract]
         [WebGet(UriTemplate = "VerifyWithSMS?message={message}&circle={circle}&mobile={mobile}", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        string VerifyWithSMS();
+        string VerifyWithSMS(string message, string circle, string mobile);
     }
 
     [DataContract]

@@ -100,7 +100,8 @@ namespace CalbeTra
                 Response = Response,
                 UniqueCode = uniqueCode
             };
-            // Every send attempt is stored with the gateway's raw reply, whatever that reply says.
+            // Every message that the gateway takes is stored with its raw reply; a failed call
+            // throws before this, and nothing is stored.
             obj.insert_Data();
 
             return Response;

@@ -14,14 +14,10 @@ namespace CalbeTra
             return string.Format("You entered: {0}", value);
         }
 
-        public string VerifyWithSMS()
+        public string VerifyWithSMS(string message, string circle, string mobile)
         {
             try
             {
-                var message             = WebOperationContext.Current.IncomingRequest.UriTemplateMatch.QueryParameters["message"];
-                var mobile              = WebOperationContext.Current.IncomingRequest.UriTemplateMatch.QueryParameters["mobile"];
-                var circle              = WebOperationContext.Current.IncomingRequest.UriTemplateMatch.QueryParameters["circle"];
-
                 var responseMsg         =   Verification.VerifyCode(mobile, message, "SMS",circle,"","");
                 if (responseMsg == "Invalid")
                 {

@@ -25,7 +25,7 @@ namespace CalbeTra
             // A valid code is exactly 13 characters, all digits; for example "1234567890123"
             // passes, "12345" or "12345678901ab" returns "Invalid".
             if (UniqueCode.Length != 13) return "Invalid";
-            if(!long.TryParse(UniqueCode,out uid)) return "Invalid";
+            if(!long.TryParse(UniqueCode,System.Globalization.NumberStyles.None,System.Globalization.CultureInfo.InvariantCulture,out uid)) return "Invalid";
 
             var s = from c in db.SerialMasters
                     where c.UniqueCode == UniqueCode && c.Active.Value

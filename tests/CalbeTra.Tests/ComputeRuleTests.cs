@@ -11,6 +11,7 @@ namespace CalbeTra.Tests
     {
         [Theory]
         [InlineData(0, "Zero Only")]
+        [InlineData(5.5, "Five and Fifty Paise Only")]
         [InlineData(100, "One Hundred Only")]
         [InlineData(1005, "One Thousand and Five Only")]
         [InlineData(1234567.5, "Twelve Lakh Thirty Four Thousand Five Hundred Sixty Seven and Fifty Paise Only")]
@@ -27,6 +28,8 @@ namespace CalbeTra.Tests
             string encoded = AppDetails.HtmlEncode("नमस्ते भारत");
             Assert.Equal("&#2344;&#2350;&#2360;&#2381;&#2340;&#2375; &#2349;&#2366;&#2352;&#2340;", encoded);
             Assert.Equal("नमस्ते भारत", AppDetails.HtmlDecode(encoded));
+            string text = "<b>\"Tom\" & 'Jerry'</b> नमस्ते & भारत ok";
+            Assert.Equal(text, AppDetails.HtmlDecode(AppDetails.HtmlEncode(text)));
         }
 
         [Fact]

@@ -8,10 +8,11 @@ namespace CalbeTra.Tests
     // The rules that the page helpers rest on.
     public class HelperRuleTests
     {
-        static void SignedInAs(string userType)
+        static void SignedInAs(string userType, string session = null)
         {
             var request = new HttpRequest("", "http://localhost/Example.aspx", "");
             if (userType != null) request.Cookies.Add(new HttpCookie("pls_type", clsCrypto.Encrypt(userType)));
+            if (session != null) request.Cookies.Add(new HttpCookie("PLS_Session", clsCrypto.Encrypt(session)));
             HttpContext.Current = new HttpContext(request, new HttpResponse(new StringWriter()));
         }
 
@@ -37,8 +38,11 @@ namespace CalbeTra.Tests
             Assert.Equal(india.ToString("dd-MMM-yyyy"), SystemDetails.CurrentDate);
             Assert.InRange(SystemDetails.SANow - DateTime.UtcNow, TimeSpan.FromMinutes(119), TimeSpan.FromMinutes(121));
             Assert.InRange(SystemDetails.GetCurrentDate - DateTime.UtcNow, TimeSpan.FromMinutes(119), TimeSpan.FromMinutes(121));
+            SignedInAs(null, "2024");
+            Assert.Equal(new DateTime(2024, 3, 31), AppDetails.GetSessionStartDate());
             SignedInAs(null);
-            Assert.Equal(new DateTime(SystemDetails.GetCurrentDate.Year, 3, 31), AppDetails.GetSessionStartDate());
+            DateTime now = SystemDetails.GetCurrentDate;
+            Assert.Equal(new DateTime(now.Month > 3 ? now.Year : now.Year - 1, 3, 31), AppDetails.GetSessionStartDate());
         }
 
         [Fact]

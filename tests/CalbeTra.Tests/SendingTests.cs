@@ -51,10 +51,11 @@ namespace CalbeTra.Tests
         {
             Assert.True(AppDetails.SendMessage("Your code is genuine", "9810000009"));
             Assert.Equal("9810000009\tYour code is genuine", File.ReadAllLines(Environment.GetEnvironmentVariable("SMS_GATEWAY_RECORD")).Last());
+            Assert.False(AppDetails.SendMessage("Your code is genuine", ""));
         }
 
         [Fact]
-        public void WebCallsGetPostAndFallBackToTheUrl()
+        public void WebCallsGetPostAndThrowOnFailure()
         {
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:18083/");
@@ -78,7 +79,7 @@ namespace CalbeTra.Tests
             server.Join();
             listener.Stop();
 
-            Assert.Equal("http://127.0.0.1:18083/gone", Webservice.GetResponse("http://127.0.0.1:18083/gone"));
+            Assert.Throws<WebException>(() => Webservice.GetResponse("http://127.0.0.1:18083/gone"));
         }
     }
 }
