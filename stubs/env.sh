@@ -31,8 +31,7 @@ stubs_start() {
   cert-sync --user "$STUBS/mail/bin/cert.pem" > /dev/null
   export MAILBOX="$1/mail"
   mkdir -p "$MAILBOX"/{tmp,new,cur}
-  /usr/bin/python3 "$STUBS/mail/smtp.py" 587 "$MAILBOX" "$STUBS/mail/bin" \
-    "$(sed -n 's/.*key="SmtpPassword" value="\([^"]*\)".*/\1/p' "$STUBS/../src/Web.config")" > "$1/smtp.log" 2>&1 & PIDS+=($!)
+  /usr/bin/python3 "$STUBS/mail/smtp.py" 587 "$MAILBOX" "$STUBS/mail/bin" > "$1/smtp.log" 2>&1 & PIDS+=($!)
   wait_port 587
 }
 
