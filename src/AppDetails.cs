@@ -92,7 +92,7 @@ public class AppDetails
     public static string GetFinancialYear()
     {
         DateTime vCurrDate = SystemDetails.GetCurrentDate;
-        string FinYear = "";
+        string FinYear;
 
         if (vCurrDate.Month > 3)
             FinYear = vCurrDate.Year.ToString().Substring(2, 2) + (vCurrDate.Year + 1).ToString().Substring(2, 2) + "_";
@@ -154,13 +154,13 @@ public class AppDetails
 
         double fatKg = fat * 100 / StandardFat;
 
-        return Price * (fatKg) / 100;
+        return Price * fatKg / 100;
     }
 
     public static double CalculateFatPriceScale(double fat)
     {
         double StandardFat = 65;
-        return  (fat - StandardFat) * 1.5;
+        return (fat - StandardFat) * 1.5;
     }
 
     public static double CalculateSNFPrice(double SNF, double Price)
@@ -169,7 +169,7 @@ public class AppDetails
 
         double snfKg = SNF * 100 / standardSNF;
 
-        return Price * (snfKg) / 100;
+        return Price * snfKg / 100;
     }
 
     public static string getMasterPage()
@@ -198,24 +198,24 @@ public class AppDetails
     public static string getIndexPage()
     {
         string usertype = GetUserType();
-        string MasterPage = "index.aspx";
+        string IndexPage = "index.aspx";
 
         switch (usertype.ToLower())
         {
             case "operation":
-                MasterPage = "index-Operation.aspx";
+                IndexPage = "index-Operation.aspx";
                 break;
             case "finance":
-                MasterPage = "index-Finance.aspx";
+                IndexPage = "index-Finance.aspx";
                 break;
             case "warehouse":
-                MasterPage = "index-Warehouse.aspx";
+                IndexPage = "index-Warehouse.aspx";
                 break;
             case "administrator":
-                MasterPage = "index.aspx";
+                IndexPage = "index.aspx";
                 break;
         }
-        return MasterPage;
+        return IndexPage;
     }
 
     public static bool SendMessage(string Message, string MobileNo)

@@ -34,10 +34,8 @@ public class ClientScripts
     public static string SetCaptchaText()
     {
         string source = (100000 + NextSecureInt(899999)).ToString();
-        string str = new string(Enumerable.Repeat(source, 6)
+        return new string(Enumerable.Repeat(source, 6)
         .Select(s => s[NextSecureInt(s.Length)]).ToArray());
-
-        return str.ToString();
     }
 
     private static int NextSecureInt(int maxValue)

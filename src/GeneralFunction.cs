@@ -29,11 +29,10 @@ public class GeneralFunction
     public static string NumToWords(double inputNumber)
     {
         string inVal = inputNumber.ToString("f2", System.Globalization.CultureInfo.InvariantCulture);
-        int RupiahVal = int.Parse(inVal.Split('.')[0]);
+        int RupeesVal = int.Parse(inVal.Split('.')[0]);
         int PaiseVal = int.Parse(inVal.Split('.')[1]);
-        string outPutVal = "";
+        string outPutVal = NumbersToWords(RupeesVal);
 
-        outPutVal = NumbersToWords(RupiahVal);
         if (PaiseVal != 0)
         {
             outPutVal = outPutVal.Replace(" and", "");
@@ -43,10 +42,8 @@ public class GeneralFunction
         return outPutVal + " Only";
     }
 
-    private static string NumbersToWords(int inputNumber)
+    private static string NumbersToWords(int inputNo)
     {
-        int inputNo = inputNumber;
-
         if (inputNo == 0)
             return "Zero";
 
@@ -124,12 +121,12 @@ public class GeneralFunction
 
     public static bool checkIfnull(string str)
     {
-        return (str == null) ? true : false;
+        return str == null;
     }
 
     public static bool checkIfEmpty(string str)
     {
-        return (str == "") ? true : false;
+        return str == "";
     }
 
     public static string EncryptString(string inputString, int dwKeySize, string xmlString)
@@ -187,6 +184,6 @@ public class GeneralFunction
             arrayList.AddRange(rsaCryptoServiceProvider.Decrypt(encryptedBytes, true));
         }
 
-        return Encoding.UTF32.GetString(arrayList.ToArray(Type.GetType("System.Byte")) as byte[]);
+        return Encoding.UTF32.GetString((byte[])arrayList.ToArray(typeof(byte)));
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Net;
-using System.Net.Mail;
 using System.Web.Script.Serialization;
 
 public class Webservice
@@ -15,9 +14,6 @@ public class Webservice
                 client.Headers.Add("user-agent", "Mozilla/5.0 (Windows NT 10.0; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/51.0.2704.103 Safari/537.36");
 
                 return client.DownloadString(apiurl);
-
-
-
             }
         }
         catch (Exception ex)
@@ -25,7 +21,6 @@ public class Webservice
             Console.WriteLine(ex.Message);
             throw;
         }
-
     }
     public static string PostResponse(string apiurl, object data)
     {
@@ -38,9 +33,6 @@ public class Webservice
             client.Headers.Add("Content-Type", "application/json");
 
             return client.UploadString(apiurl, "POST", json);
-
-
-
         }
     }
 }
