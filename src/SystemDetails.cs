@@ -12,12 +12,7 @@ public class SystemDetails
     {
         get
         {
-            DateTime curDate = DateTime.UtcNow;
-
-            curDate = curDate.AddMinutes(330.0);
-            curDate = curDate.Date;
-
-            return curDate.ToString("dd-MMM-yyyy");
+            return IndiaNow.ToString("dd-MMM-yyyy");
         }
     }
 
@@ -25,10 +20,7 @@ public class SystemDetails
     {
         get
         {
-            DateTime curDate = DateTime.UtcNow;
-
-            curDate = curDate.AddMinutes(330.0);
-            return curDate.Date;
+            return DateTime.UtcNow.AddMinutes(330.0).Date;
         }
     }
     public static DateTime SANow
@@ -40,12 +32,10 @@ public class SystemDetails
     }
     public static string GetUser_IP()
     {
-        bool localIP = false;
-
         string user_ip = string.Empty;
         if (HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"] != null)
         {
-            user_ip = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+            user_ip = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
         }
         else if (HttpContext.Current.Request.UserHostAddress.Length != 0)
         {
@@ -54,13 +44,8 @@ public class SystemDetails
 
         if (String.IsNullOrEmpty(user_ip) || user_ip.Trim() == "::1")
         {
-            localIP = true;
-            user_ip = string.Empty;
-        }
-        if (localIP && String.IsNullOrEmpty(user_ip))
-        {
-            var hostName = System.Net.Dns.GetHostName();
-            System.Net.IPAddress[] adrList = Dns.GetHostEntry(hostName).AddressList;
+            var hostName = Dns.GetHostName();
+            IPAddress[] adrList = Dns.GetHostEntry(hostName).AddressList;
             try
             {
                 user_ip = adrList[adrList.Length - 2].ToString();
@@ -75,7 +60,7 @@ public class SystemDetails
                 {
                     try
                     {
-                        System.Net.IPAddress[] addr = Dns.GetHostAddresses(hostName);
+                        IPAddress[] addr = Dns.GetHostAddresses(hostName);
                         user_ip = addr[0].ToString();
                     }
                     catch
@@ -133,9 +118,7 @@ public class SystemDetails
     {
         get
         {
-            DateTime curDate = DateTime.UtcNow;
-            curDate = curDate.AddHours(2);
-            return curDate.AddMinutes(0.0);
+            return DateTime.UtcNow.AddHours(2);
         }
     }
 
@@ -143,34 +126,23 @@ public class SystemDetails
     {
         get
         {
-            string connectingstring = System.IO.File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory.ToString() + "/techconnect.tch");
+            string connectingstring = System.IO.File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/techconnect.tch");
 
-            string constring = SystemDetails.Decrypt(connectingstring);
-
-            string[] constring1;
-            constring1 = constring.Split('#');
-            string NewConString = "Server=" + constring1[0] + ";Database=" + constring1[1] + ";User Id=" + constring1[2] + ";Password='" + constring1[3] + "';Trusted_Connection=No;Connect Timeout=2000;MultipleActiveResultSets=true";
-
-            return NewConString;
+            string[] parts = SystemDetails.Decrypt(connectingstring).Split('#');
+            return "Server=" + parts[0] + ";Database=" + parts[1] + ";User Id=" + parts[2] + ";Password='" + parts[3] + "';Trusted_Connection=No;Connect Timeout=2000;MultipleActiveResultSets=true";
         }
     }
-    public static string GetConnectionString1(string connection)
+    public static string GetConnectionStringFrom(string connection)
     {
-        string[] constring1;
-        constring1 = SystemDetails.Decrypt( connection ).Split('#');
-        string NewConString = "Server=" + constring1[0] + ";Database=" + constring1[1] + ";User Id=" + constring1[2] + ";Password='" + constring1[3] + "';Trusted_Connection=No;Connect Timeout=2000;MultipleActiveResultSets=true";
-
-        return NewConString;
+        string[] parts = SystemDetails.Decrypt(connection).Split('#');
+        return "Server=" + parts[0] + ";Database=" + parts[1] + ";User Id=" + parts[2] + ";Password='" + parts[3] + "';Trusted_Connection=No;Connect Timeout=2000;MultipleActiveResultSets=true";
     }
     public static string GetParentConnection()
     {
-        string connectingstring = System.IO.File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory.ToString() + "/techconnectP.tch");
+        string connectingstring = System.IO.File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/techconnectP.tch");
 
-        string[] constring1;
-        constring1 = SystemDetails.Decrypt(connectingstring).Split('#');
-        string NewConString = "Server=" + constring1[0] + ";Database=" + constring1[1] + ";User Id=" + constring1[2] + ";Password='" + constring1[3] + "';Trusted_Connection=No;Connect Timeout=2000;MultipleActiveResultSets=true";
-
-        return NewConString;
+        string[] parts = SystemDetails.Decrypt(connectingstring).Split('#');
+        return "Server=" + parts[0] + ";Database=" + parts[1] + ";User Id=" + parts[2] + ";Password='" + parts[3] + "';Trusted_Connection=No;Connect Timeout=2000;MultipleActiveResultSets=true";
     }
 
     private static string Decrypt(string a)
@@ -178,68 +150,68 @@ public class SystemDetails
         if (a == "")
             return "";
 
-        char[] bt = a.ToCharArray();
+        char[] digits = a.ToCharArray();
 
         string result = "";
 
-        for (int i = 0; i < bt.Length; i = i + 2)
+        for (int i = 0; i < digits.Length; i = i + 2)
         {
-            int bt1 = 0, bt2 = 0;
+            int code = 0, digit = 0;
 
-            switch (bt[i])
+            switch (digits[i])
             {
                 case 'q':
-                    bt2 = 15;
+                    digit = 15;
                     break;
                 case 'j':
-                    bt2 = 14;
+                    digit = 14;
                     break;
                 case 'd':
-                    bt2 = 13;
+                    digit = 13;
                     break;
                 case 'g':
-                    bt2 = 12;
+                    digit = 12;
                     break;
                 case 'h':
-                    bt2 = 11;
+                    digit = 11;
                     break;
                 case 't':
-                    bt2 = 10;
+                    digit = 10;
                     break;
                 default:
-                    bt2 = Convert.ToInt32(bt[i].ToString());
+                    digit = Convert.ToInt32(digits[i].ToString());
                     break;
             }
-            bt1 += (bt2 * 16);
+            code += (digit * 16);
 
 
-            switch (bt[i + 1])
+            switch (digits[i + 1])
             {
                 case 'q':
-                    bt2 = 15;
+                    digit = 15;
                     break;
                 case 'j':
-                    bt2 = 14;
+                    digit = 14;
                     break;
                 case 'd':
-                    bt2 = 13;
+                    digit = 13;
                     break;
                 case 'g':
-                    bt2 = 12;
+                    digit = 12;
                     break;
                 case 'h':
-                    bt2 = 11;
+                    digit = 11;
                     break;
                 case 't':
-                    bt2 = 10;
+                    digit = 10;
                     break;
                 default:
-                    bt2 = Convert.ToInt32(bt[i + 1].ToString());
+                    digit = Convert.ToInt32(digits[i + 1].ToString());
                     break;
             }
-            bt1 += bt2;
+            code += digit;
 
-            result += (char)bt1;
+            result += (char)code;
         }
 
         return result;

@@ -66,7 +66,7 @@ namespace CalbeTra.Tests
         public void ConnectionSettingsReachTheDatabase()
         {
             string settings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "techconnect.tch"));
-            Assert.Equal(SystemDetails.GetConnectionString, SystemDetails.GetConnectionString1(settings));
+            Assert.Equal(SystemDetails.GetConnectionString, SystemDetails.GetConnectionStringFrom(settings));
             Assert.Contains("Database=master;", SystemDetails.GetParentConnection());
             using (var connection = new SqlConnection(SystemDetails.GetParentConnection()))
             {
