@@ -11,26 +11,23 @@ namespace CalbeTra
             string mobile)
         {
             EvbetraDataContext db = new EvbetraDataContext(SystemDetails.GetConnectionString);
-            var q = from s in db.SerialMasters
-                    join p in db.ProductMasters on s.ProductCode equals p.ProductCode.ToString()
-                    where s.UniqueCode == UniqueCode
-                    select new
-                    {
-                        s.UniqueCode,
-                        VerificationCount = s.VerificationCount == null ? 0 : s.VerificationCount.Value,
-                        p.BrandName,
-                        p.ProductName,
-                        p.ProductCode,
-                        p.SMSInvalid,
-                        p.SMSNegative,
-                        p.SMSNegativeRepeat,
-                        p.SMSPositive,
-                        p.SMSPositiveRepeat,
-                        p.ManufacturerName
-                    };
-           
-
-
+            var details = from s in db.SerialMasters
+                          join p in db.ProductMasters on s.ProductCode equals p.ProductCode.ToString()
+                          where s.UniqueCode == UniqueCode
+                          select new
+                          {
+                              s.UniqueCode,
+                              VerificationCount = s.VerificationCount == null ? 0 : s.VerificationCount.Value,
+                              p.BrandName,
+                              p.ProductName,
+                              p.ProductCode,
+                              p.SMSInvalid,
+                              p.SMSNegative,
+                              p.SMSNegativeRepeat,
+                              p.SMSPositive,
+                              p.SMSPositiveRepeat,
+                              p.ManufacturerName
+                          };
 
             string SMSID = "0";
             string Severity = "";
@@ -41,19 +38,19 @@ namespace CalbeTra
                     Severity = "Very Low";
                     // First() re-runs the join and throws if the code has no serial or product
                     // row, so the caller must pass a code that already exists.
-                    SMSID = q.First().SMSPositive;
+                    SMSID = details.First().SMSPositive;
                     break;
                 case "Positive_repeat":
                     Severity = "Low";
-                    SMSID = q.First().SMSPositiveRepeat;
+                    SMSID = details.First().SMSPositiveRepeat;
                     break;
                 case "Negative":
                     Severity = "High";
-                    SMSID = q.First().SMSNegative;
+                    SMSID = details.First().SMSNegative;
                     break;
                 case "Negative_repeat":
                     Severity = "Very High";
-                    SMSID = q.First().SMSNegativeRepeat;
+                    SMSID = details.First().SMSNegativeRepeat;
                     break;
             }
             // Returns an empty string when the status matches none of the four cases, or when the
@@ -66,17 +63,17 @@ namespace CalbeTra
             var sms = db.SMSTemplates.Single(c => c.ID == Convert.ToInt64(SMSID));
             if (sms != null)
             {
-                    // The placeholders are replaced on the tracked entity itself, so the filled
-                    // text stays in this context; it is not written back because SubmitChanges is
-                    // never called on db.
-                    sms.Template = sms.Template.Replace("<<Code>>", UniqueCode)
-                        .Replace("<<NoOfTimesVerified>>", q.First().VerificationCount.ToString())
-                        .Replace("<<Description>>", q.First().ProductName)
-                        .Replace("<<Brand>>", q.First().BrandName)
-                        .Replace("<<Company>>", q.First().ManufacturerName)
-                        .Replace("<<Severity>>", Severity);
+                // The placeholders are replaced on the tracked entity itself, so the filled
+                // text stays in this context; it is not written back because SubmitChanges is
+                // never called on db.
+                sms.Template = sms.Template.Replace("<<Code>>", UniqueCode)
+                    .Replace("<<NoOfTimesVerified>>", details.First().VerificationCount.ToString())
+                    .Replace("<<Description>>", details.First().ProductName)
+                    .Replace("<<Brand>>", details.First().BrandName)
+                    .Replace("<<Company>>", details.First().ManufacturerName)
+                    .Replace("<<Severity>>", Severity);
 
-                    msg = SendMessage(sms, mobile, UniqueCode);                
+                msg = SendMessage(sms, mobile, UniqueCode);
             }
             return msg;
         }
@@ -86,7 +83,7 @@ namespace CalbeTra
         {
             // Each value is percent-encoded with Uri.EscapeDataString, so spaces, "&" and "+" in
             // the message or mobile number cannot split or alter the query string.
-            var Response = Webservice.GetResponse("http://sms6.rmlconnect.net:8080/bulksms/bulksms?" +
+            var response = Webservice.GetResponse("http://sms6.rmlconnect.net:8080/bulksms/bulksms?" +
                 "username=YOUR_USERNAME&password=YOUR_PASSWORD&type=0&dlr=1&destination=" + EncodeQueryValue(mobile) +
                 "&source=YOUR_SENDER_ID&message=" + EncodeQueryValue(sms.Template) + "&entityid=" +
                 EncodeQueryValue(sms.EntityID) + "&tempid=" + EncodeQueryValue(sms.TemplateID));
@@ -97,14 +94,14 @@ namespace CalbeTra
                 MobileNo = mobile,
                 ProductCode = "",
                 ProductName = "",
-                Response = Response,
+                Response = response,
                 UniqueCode = uniqueCode
             };
             // Every message that the gateway takes is stored with its raw reply; a failed call
             // throws before this, and nothing is stored.
             obj.insert_Data();
 
-            return Response;
+            return response;
         }
 
         private static string EncodeQueryValue(object value)
@@ -113,6 +110,5 @@ namespace CalbeTra
             // TemplateID is sent as an empty parameter.
             return Uri.EscapeDataString(Convert.ToString(value) ?? "");
         }
-        
     }
 }

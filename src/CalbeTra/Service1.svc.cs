@@ -18,17 +18,17 @@ namespace CalbeTra
         {
             try
             {
-                var responseMsg         =   Verification.VerifyCode(mobile, message, "SMS",circle,"","");
+                var responseMsg = Verification.VerifyCode(mobile, message, "SMS", circle, "", "");
                 if (responseMsg == "Invalid")
                 {
-				    SMSAnamoly objSMSAnamoly = new SMSAnamoly()
-				    {
-					    CreatedOn = DateTime.Now,
-					    Message = message,
-					    MobileNo = mobile,
-					    Source = "SMS"
-				    };
-				    objSMSAnamoly.insert_Data();
+                    SMSAnamoly objSMSAnamoly = new SMSAnamoly()
+                    {
+                        CreatedOn = DateTime.Now,
+                        Message = message,
+                        MobileNo = mobile,
+                        Source = "SMS"
+                    };
+                    objSMSAnamoly.insert_Data();
                 }
                 else
                 {

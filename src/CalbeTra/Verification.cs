@@ -15,38 +15,34 @@ namespace CalbeTra
                        where c.PhoneNo == Mobile
                        select c;
             long UserID = 0;
-            long uid = 0;
+            long uid;
 
-
-            if(user.Count() > 0 ) UserID = user.First().UserID == null ? 0 : user.First().UserID.Value;
-
-
+            if (user.Count() > 0) UserID = user.First().UserID ?? 0;
 
             // A valid code is exactly 13 characters, all digits; for example "1234567890123"
             // passes, "12345" or "12345678901ab" returns "Invalid".
             if (UniqueCode.Length != 13) return "Invalid";
             if(!long.TryParse(UniqueCode,System.Globalization.NumberStyles.None,System.Globalization.CultureInfo.InvariantCulture,out uid)) return "Invalid";
 
-            var s = from c in db.SerialMasters
-                    where c.UniqueCode == UniqueCode && c.Active.Value
-                    select c;
+            var serials = from c in db.SerialMasters
+                          where c.UniqueCode == UniqueCode && c.Active.Value
+                          select c;
 
-            var p = from c in db.ProductMasters
-                    where c.Active.Value 
-                    select c;
+            var products = from c in db.ProductMasters
+                           where c.Active.Value
+                           select c;
 
-
-            var q = from s1 in s
-                    join p1 in p on s1.ProductCode equals p1.ProductCode.ToString()
-                    select new
-                    {
-                        p1.ManufacturerCode,p1.BrandName,p1.Image,InternationalActive = p1.InternationalActive.Value,
-                        p1.ManufacturerName,p1.ProductCode,p1.ProductName,p1.tag,VerificationCount = p1.VerificationCount.Value
-                    };
+            var serialProducts = from s1 in serials
+                                 join p1 in products on s1.ProductCode equals p1.ProductCode.ToString()
+                                 select new
+                                 {
+                                     p1.ManufacturerCode,p1.BrandName,p1.Image,InternationalActive = p1.InternationalActive.Value,
+                                     p1.ManufacturerName,p1.ProductCode,p1.ProductName,p1.tag,VerificationCount = p1.VerificationCount.Value
+                                 };
 
             // The code must match an active serial whose product is also active; otherwise nothing
             // is counted or logged.
-            if (q.Count() == 0) return "Invalid";
+            if (serialProducts.Count() == 0) return "Invalid";
 
             // The serial counter is raised on every valid check, including repeats.
             var serialMaster = db.SerialMasters.Single(c => c.UniqueCode == UniqueCode);
@@ -60,9 +56,6 @@ namespace CalbeTra
                 serialMaster.VerificationCount = serialMaster.VerificationCount + 1;
                 serialMaster.update_Data();
             }
-       
-
-
 
             LogMaster objLog = new LogMaster();
             LogmasterSecondVerification objLogmasterSecondVerification = new LogmasterSecondVerification();
@@ -77,30 +70,25 @@ namespace CalbeTra
             objLog.userAddress = address;
             objLog.VerifiedDate = DateTime.Now;
 
-
             var logMasters = from s1 in db.LogMasters
-                        where s1.UniqueCode == UniqueCode
-                        select s1;
+                             where s1.UniqueCode == UniqueCode
+                             select s1;
 
             // Result rules: no earlier log for this code gives "Positive"; earlier logs only from
             // other mobiles give "Negative"; an earlier log from the same mobile gives a repeat of
             // that first result.
             if (logMasters.Count() > 0)
             {
-                var logMasters2 = from s2 in logMasters
-                                  where s2.MobileNo == Mobile
-                                  select s2;
+                var mobileLogs = from s2 in logMasters
+                                 where s2.MobileNo == Mobile
+                                 select s2;
 
-                if (logMasters2.Count() > 0)
+                if (mobileLogs.Count() > 0)
                 {
-
                     // The first log from this mobile is reused as the row that is updated, so the
                     // repeat count builds up on one row.
-                    objLog = logMasters2.First();
-                }
+                    objLog = mobileLogs.First();
 
-                if (logMasters2.Count() > 0)
-                {
                     // Any stored result other than "Positive", including null, is reported as
                     // "Negative_repeat".
                     result = objLog.Result == "Positive" ? "Positive_repeat":"Negative_repeat";
@@ -131,11 +119,7 @@ namespace CalbeTra
                 objLog.insert_Data();
             }
 
-
             return result;
-
         }
-
-       
     }
 }

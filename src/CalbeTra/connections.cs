@@ -14,7 +14,6 @@ namespace CalbeTra
         public connections()
         {
             open();
-          
         }
         public string ConString
         {
@@ -69,18 +68,14 @@ namespace CalbeTra
 
         public System.Data.DataTable GetData(string sql)
         {
-            System.Data.DataTable dtb = new System.Data.DataTable();
-
             // Runs on the connection already held; Fill opens and closes it itself if it is not
             // open.
             System.Data.Odbc.OdbcDataAdapter adp = new System.Data.Odbc.OdbcDataAdapter(sql, con);
 
             System.Data.DataSet ds = new System.Data.DataSet();
             adp.Fill(ds, "tab");
-            dtb = ds.Tables["tab"];
 
-            return dtb;
-
+            return ds.Tables["tab"];
         }
 
         /// <summary>
@@ -88,15 +83,7 @@ namespace CalbeTra
         /// </summary>
         public bool isExists(string sql)
         {
-            System.Data.DataTable dtb = new System.Data.DataTable();
-
-            dtb = this.GetData(sql);
-
-            if (dtb.Rows.Count > 0)
-            {
-                return true;
-            }
-            return false;
+            return this.GetData(sql).Rows.Count > 0;
         }
 
         public void Execute(string sql)
@@ -127,9 +114,7 @@ namespace CalbeTra
 
         public System.Data.Odbc.OdbcParameter CreateParameter(string parameter, string val)
         {
-            System.Data.Odbc.OdbcParameter param = new System.Data.Odbc.OdbcParameter(parameter, val);
-            return param;
+            return new System.Data.Odbc.OdbcParameter(parameter, val);
         }
-        
     }
 }
