@@ -2,7 +2,7 @@
 <script runat="server">
     // An example of the site's page helpers: a sign-in cookie and the pages it selects, an alert,
     // a pop-up window, a captcha, and Excel and PDF exports.
-    const string Report = "<table border=\"1\"><tr><th>Code</th><th>Result</th></tr><tr><td>1234567890123</td><td>Positive</td></tr></table><p>Checked on " + "{0}</p>";
+    const string Report = "<table border=\"1\"><tr><th>Code</th><th>Result</th></tr><tr><td>1234567890123</td><td>Positive</td></tr></table><p>Checked on {0}</p>";
 
     protected void Page_Load(object sender, EventArgs e)
     {
